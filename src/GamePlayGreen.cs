@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Controls one green-map level. It works like the desert version, but it freezes time as soon as
-/// an end screen shows and saves its unlocks under the keys lv11 to lv20.
+/// Controls one green-map level. It works like the desert version, but saves its unlocks under the
+/// keys lv11 to lv20.
 /// </summary>
 public class GamePlayGreen : MonoBehaviour
 {
@@ -255,11 +255,10 @@ public class GamePlayGreen : MonoBehaviour
         {
             lvlFailled = true;
         }
-        // The game is frozen right away, as well as later in LoadAd. The ad coroutine then stalls
-        // at its first scaled-time wait, so the loading overlay may stay on.
+        // mybool makes sure only one end screen is shown, the first of fail or clear. LoadAd
+        // freezes the game after the ad.
         if (lvlFailled&&mybool==false)
         {
-            Time.timeScale = 0f;
             failPanel.SetActive(true);
             completePanel.SetActive(false);
             pausePanel.SetActive(false);
@@ -289,7 +288,6 @@ public class GamePlayGreen : MonoBehaviour
             ui.SetActive(false);
             health.SetActive(false);
             pauseBtn.SetActive(false);
-            Time.timeScale = 0f;
             mybool = true;
             if (adBool)
             {
@@ -430,8 +428,8 @@ public class GamePlayGreen : MonoBehaviour
     }
 
     /// <summary>
-    /// The waits use scaled time, so if an end screen has already set timeScale to 0, this
-    /// coroutine never gets past the first wait.
+    /// Shows the loading overlay, waits one second of scaled time, plays the ad, then freezes the
+    /// game.
     /// </summary>
     IEnumerator LoadAd()
     {

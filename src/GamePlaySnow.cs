@@ -439,7 +439,7 @@ public class GamePlaySnow : MonoBehaviour
     public void scene()
     {
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
-        SceneManager.LoadScene("Scenes");
+        SceneManager.LoadScene("SceneSelection");
     }
     public void home()
     {
@@ -480,15 +480,13 @@ public class GamePlaySnow : MonoBehaviour
     /// </summary>
     public IEnumerator LevelTimeDisplay(int time)
     {
-        // minute starts at time / 60. It drops each time the remaining seconds reach a multiple of
-        // 60.
+        // minute is the whole minutes left, taken again after each decrement.
         int minute = time / 60;
         while (time > 0)
         {
             time--;
-            if (time % 60 == 0)
-                minute--;
-            if (time > 60)
+            minute = time / 60;
+            if (time >= 60)
 			{
                 // The seconds part is time - (time / 60) * 60, which equals time % 60. For
                 // example, 74 becomes 14, shown as "01:14".

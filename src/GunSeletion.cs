@@ -215,6 +215,7 @@ public class GunSeletion : MonoBehaviour
             Buybtn.SetActive(false);
                 btnSelect.SetActive(true);
                 Lock.SetActive(false);
+                Gunprize.SetActive(false);
             Counter = 8;
 
         }

@@ -130,5 +130,7 @@ public class Menu : MonoBehaviour
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         settingsPanel.SetActive(false);
         mainPanel.SetActive(true);
+        leftAd.SetActive (true);
+        rightAd.SetActive (true);
     }
 }
