@@ -114,7 +114,12 @@ public static class Player
                 }
                 break;
             case "hurt":
-                Image bar = Held().OfType<Image>().First();
+                Image bar = Script.GetType().GetFields(Declared).Select(f => f.GetValue(Script)).OfType<Image>().FirstOrDefault();
+                if (bar == null)
+                {
+                    Print("no health bar in " + Scenes[scene]);
+                    return;
+                }
                 bar.fillAmount = Math.Max(0, bar.fillAmount - float.Parse(arg, CultureInfo.InvariantCulture));
                 break;
             case "show":
@@ -241,11 +246,6 @@ public static class Player
     static GameObject Field(string name)
     {
         return (GameObject)Script.GetType().GetField(name).GetValue(Script);
-    }
-
-    static IEnumerable<object> Held()
-    {
-        return Script.GetType().GetFields(Declared).Select(f => f.GetValue(Script));
     }
 
     static void Show()
