@@ -387,7 +387,7 @@ public class GamePlayGreen : MonoBehaviour
         StartCoroutine("LoadAd");
     }
     /// <summary>
-    /// Sets timeScale back to 1 after the freeze from LoadAd or an end screen.
+    /// Sets timeScale back to 1 after the freeze that LoadAd leaves.
     /// </summary>
     public void Resume()            //Unpause the game
     {
