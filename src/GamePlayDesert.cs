@@ -382,10 +382,14 @@ public class GamePlayDesert : MonoBehaviour
 
     }
     /// <summary>
-    /// Undoes both Pause and the timeScale of 0 that LoadAd leaves behind.
+    /// Undoes both Pause and the timeScale of 0 that LoadAd leaves behind. A LoadAd still waiting
+    /// is stopped, so it cannot freeze the resumed game.
     /// </summary>
     public void Resume()            //Unpause the game
     {
+        StopCoroutine("LoadAd");
+        adLoading.SetActive(false);
+        AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1f;
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);

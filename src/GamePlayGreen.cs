@@ -387,10 +387,14 @@ public class GamePlayGreen : MonoBehaviour
         StartCoroutine("LoadAd");
     }
     /// <summary>
-    /// Sets timeScale back to 1 after the freeze that LoadAd leaves.
+    /// Sets timeScale back to 1 after the freeze that LoadAd leaves, and stops a LoadAd still
+    /// waiting, so it cannot freeze the resumed game.
     /// </summary>
     public void Resume()            //Unpause the game
     {
+        StopCoroutine("LoadAd");
+        adLoading.SetActive(false);
+        AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1f;
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);

@@ -399,8 +399,12 @@ public class GamePlaySnow : MonoBehaviour
     }
     public void resume()
     {
-        // Pausing never set timeScale to 0 itself; LoadAd did. Resume sets it back to 1 before the
-        // controls come back.
+        // Pausing never set timeScale to 0 itself; LoadAd did. Resume stops a LoadAd still waiting,
+        // so it cannot freeze the game later, and sets timeScale back to 1 before the controls come
+        // back.
+        StopCoroutine("LoadAd");
+        adLoading.SetActive(false);
+        AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1;
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);

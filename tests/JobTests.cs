@@ -268,6 +268,19 @@ public class JobTests : PlayerTest
         Assert.Equal("Loading", Scene);
     }
 
+    [Theory]
+    [InlineData("Desert", "Pause", "Resume")]
+    [InlineData("Green", "Pause", "Resume")]
+    [InlineData("Snow", "Paused", "resume")]
+    public void ResumingBeforeThePauseAdEndsKeepsTheGameRunning(string map, string pause, string resume)
+    {
+        ToLevel(map, 1);
+        Do("click " + pause, "wait 0.5", "click " + resume, "wait 2");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Shown("adLoading"));
+        Assert.Equal("ad: banner TopLeft shown", Lines.Last());
+    }
+
     [Fact]
     public void BannersFollowTheScenesAndOneAdsManagerServesTheRun()
     {

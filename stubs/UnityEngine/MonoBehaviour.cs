@@ -22,7 +22,15 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            StartCoroutine((IEnumerator)method.Invoke(this, null));
+            Run(new Routine { owner = this, body = (IEnumerator)method.Invoke(this, null), name = methodName });
+        }
+
+        /// <summary>
+        /// Stops this script's routines that were started by that name.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            running.RemoveAll(r => r.owner == this && r.name == methodName);
         }
 
         /// <summary>
@@ -30,7 +38,11 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            Routine r = new Routine { owner = this, body = routine };
+            Run(new Routine { owner = this, body = routine });
+        }
+
+        void Run(Routine r)
+        {
             if (r.Step())
             {
                 running.Add(r);
@@ -55,6 +67,7 @@ namespace UnityEngine
         {
             internal MonoBehaviour owner;
             internal IEnumerator body;
+            internal string name;
             double until;
             int frame;
 
