@@ -454,8 +454,8 @@ public class GamePlayDesert : MonoBehaviour
         Time.timeScale = 0;
     }
     /// <summary>
-    /// Counts down one second at a time and writes the time as "0m:ss". The leading "0" is always
-    /// added, so ten minutes or more would show as "010:00".
+    /// Counts down one second at a time and writes the time as "mm:ss", for example "10:00" or
+    /// "02:05".
     /// </summary>
     public IEnumerator LevelTimeDisplay(int time)           //Level Time
     {
@@ -471,11 +471,11 @@ public class GamePlayDesert : MonoBehaviour
                 // 5 seconds, shown as "02:05".
                 if (time - ((time / 60) * 60) > 9)
                 {
-                    timer.text = "0" + minute + ":" + (time - ((time / 60) * 60)).ToString();
+                    timer.text = minute.ToString("00") + ":" + (time - ((time / 60) * 60)).ToString();
                 }
                 else if (time - ((time / 60) * 60) <= 9)
                 {
-                    timer.text = "0" + minute + ":" + "0" + (time - ((time / 60) * 60)).ToString();
+                    timer.text = minute.ToString("00") + ":" + "0" + (time - ((time / 60) * 60)).ToString();
                 }
 
             }

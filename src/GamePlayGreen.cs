@@ -454,7 +454,7 @@ public class GamePlayGreen : MonoBehaviour
         Time.timeScale = 0;
     }
     /// <summary>
-    /// Writes the time as "0m:ss" after each decrement. The leading "0" is fixed text, not padding.
+    /// Writes the time as "mm:ss" after each decrement, the minutes padded to two digits.
     /// </summary>
     public IEnumerator LevelTimeDisplay(int time)           //Level Time
     {
@@ -469,11 +469,11 @@ public class GamePlayGreen : MonoBehaviour
                 // Seconds part, for example 125 gives 5, shown as "02:05".
                 if (time - ((time / 60) * 60) > 9)
                 {
-                    timer.text = "0" + minute + ":" + (time - ((time / 60) * 60)).ToString();
+                    timer.text = minute.ToString("00") + ":" + (time - ((time / 60) * 60)).ToString();
                 }
                 else if (time - ((time / 60) * 60) <= 9)
                 {
-                    timer.text = "0" + minute + ":" + "0" + (time - ((time / 60) * 60)).ToString();
+                    timer.text = minute.ToString("00") + ":" + "0" + (time - ((time / 60) * 60)).ToString();
                 }
 
             }

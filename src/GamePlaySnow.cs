@@ -479,7 +479,7 @@ public class GamePlaySnow : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts down one second per step and writes "0m:ss" to the label. It sets TimeOver only when
+    /// Counts down one second per step and writes "mm:ss" to the label. It sets TimeOver only when
     /// time reaches 0.
     /// </summary>
     public IEnumerator LevelTimeDisplay(int time)
@@ -495,9 +495,9 @@ public class GamePlaySnow : MonoBehaviour
                 // The seconds part is time - (time / 60) * 60, which equals time % 60. For
                 // example, 74 becomes 14, shown as "01:14".
                 if (time - (time / 60) * 60 > 9)
-                    timer.text = "0" + minute + ":" + (time - (time / 60) * 60);
+                    timer.text = minute.ToString("00") + ":" + (time - (time / 60) * 60);
                 else
-                    timer.text = "0" + minute + ":0" + (time - (time / 60) * 60);
+                    timer.text = minute.ToString("00") + ":0" + (time - (time / 60) * 60);
             }
             else
 			{
