@@ -24,7 +24,7 @@ public class GamePlayDesert : MonoBehaviour
     int totalenemy, TimeLeft;
     bool TimeOver, mybool,adBool;
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
     public static int dmd,cash,coin,SaveCoins,SaveCash,SaveDmd;
     public static bool lvlFailled;
 
@@ -178,7 +178,7 @@ public class GamePlayDesert : MonoBehaviour
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         mybool = false;
         lvlFailled = false;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         clear = false;
         // A previous end screen or pause may have left timeScale at 0, and that would freeze the
         // countdown's WaitForSeconds.
@@ -369,7 +369,7 @@ public class GamePlayDesert : MonoBehaviour
     /// </summary>
     public void Pause()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         pausePanel.SetActive(true);
         player2.SetActive(false);
         Control.SetActive(false);
@@ -391,7 +391,7 @@ public class GamePlayDesert : MonoBehaviour
         adLoading.SetActive(false);
         AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1f;
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);
         pausePanel.SetActive(false);
         player2.SetActive(true);
@@ -402,7 +402,7 @@ public class GamePlayDesert : MonoBehaviour
     }
     public void Replay()            //Restart the Level
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Time.timeScale = 1f;   
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
@@ -412,7 +412,7 @@ public class GamePlayDesert : MonoBehaviour
     /// </summary>
     public void Home()              //Go to main Menu
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene(0);
         Time.timeScale = 1f;
     }
@@ -422,12 +422,12 @@ public class GamePlayDesert : MonoBehaviour
     /// </summary>
     public void Next()             //Go to the level selection
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("LevelSelectionDesert");
     }
     public void More()              //To link my company
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
     }
 

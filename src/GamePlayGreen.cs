@@ -28,7 +28,7 @@ public class GamePlayGreen : MonoBehaviour
     int totalenemy;
     int timeLeft;
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
     public static int dmd,cash,coin,SaveCoins,SaveCash,SaveDmd;
 
     bool mybool,adBool;
@@ -182,7 +182,7 @@ public class GamePlayGreen : MonoBehaviour
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         mybool = false;
         lvlFailled = false;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         clear = false;
         adBool = true;
         // This clears any freeze left by a previous end screen, pause or ad, which would otherwise
@@ -375,7 +375,7 @@ public class GamePlayGreen : MonoBehaviour
     /// </summary>
     public void Pause()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         pausePanel.SetActive(true);
         player2.SetActive(false);
         Control.SetActive(false);
@@ -396,7 +396,7 @@ public class GamePlayGreen : MonoBehaviour
         adLoading.SetActive(false);
         AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1f;
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);
         pausePanel.SetActive(false);
         player2.SetActive(true);
@@ -407,7 +407,7 @@ public class GamePlayGreen : MonoBehaviour
     }
     public void Replay()            //Restart the Level
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Time.timeScale = 1f;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
@@ -416,18 +416,18 @@ public class GamePlayGreen : MonoBehaviour
     /// </summary>
     public void Home()              //Go to main Menu
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene(0);
         Time.timeScale = 1f;
     }
     public void Next()             //Go to the level selection
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("LevelSelectionGreen");
     }
     public void More()              //To link my company
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
     }
 

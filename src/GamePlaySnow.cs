@@ -41,7 +41,7 @@ public class GamePlaySnow : MonoBehaviour
     }
 
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
 
     /// <summary>
     /// Static values outlive scene loads; coin keeps the reward of the last cleared level.
@@ -197,7 +197,7 @@ public class GamePlaySnow : MonoBehaviour
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         mybool = false;
         lvlfailled = false;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
 
         clear = false;
 
@@ -394,7 +394,7 @@ public class GamePlaySnow : MonoBehaviour
     public GameObject Music;
     public void next()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("LevelSelectionSnow");
     }
     public void resume()
@@ -406,7 +406,7 @@ public class GamePlaySnow : MonoBehaviour
         adLoading.SetActive(false);
         AdsManager.Instance.ShowBanner_TopLeft();
         Time.timeScale = 1;
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         ui.SetActive(true);
         paused.SetActive(false);
         player2.SetActive(true);
@@ -418,7 +418,7 @@ public class GamePlaySnow : MonoBehaviour
     }
     public void Paused()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         paused.SetActive(true);
         player2.SetActive(false);
         Control.SetActive(false);
@@ -434,7 +434,7 @@ public class GamePlaySnow : MonoBehaviour
     }
     public void restart()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // timeScale must be reset before the reload, because the paused or finished state left it
         // at 0.
         Time.timeScale = 1f;
@@ -442,12 +442,12 @@ public class GamePlaySnow : MonoBehaviour
     }
     public void scene()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("SceneSelection");
     }
     public void home()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // LoadScene takes effect at the end of the frame, so the timeScale reset below still runs
         // first.
         SceneManager.LoadScene(0);
@@ -456,7 +456,7 @@ public class GamePlaySnow : MonoBehaviour
     }
     public void more()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
     }
 

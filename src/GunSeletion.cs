@@ -22,7 +22,7 @@ public class GunSeletion : MonoBehaviour
     public Text gunsprizetext;
     public  Text Totalcointext;
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
     /// <summary>
     /// Number of the chosen weapon: 1 M4, 2 shotgun, 3 M5, 4 Ak47, 5 sniper, 6 pistol, 7 knife, 8
     /// katana. It is static so it stays set after leaving the store.
@@ -43,7 +43,7 @@ public class GunSeletion : MonoBehaviour
             Music.SetActive(true);
         else
             Music.SetActive(false);
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         storeCheck = false;
        Time.timeScale = 1;
         // The pistol panel opens first, so Counter starts at 1 and then changes on the first
@@ -250,13 +250,13 @@ public class GunSeletion : MonoBehaviour
 
         // Plays the click sound at the end of this handler, unlike the other handlers, which play
         // it first.
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
     }
 
 
     public void Knifes()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Pistol.SetActive(false);
             M4.SetActive(false);
             M5.SetActive(false);
@@ -284,7 +284,7 @@ public class GunSeletion : MonoBehaviour
 
     public void Katanas()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(true);
             Pistol.SetActive(false);
             M4.SetActive(false);
@@ -307,7 +307,7 @@ public class GunSeletion : MonoBehaviour
     }
     public void M4s()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(false);
             Pistol.SetActive(false);
             M4.SetActive(true);
@@ -332,7 +332,7 @@ public class GunSeletion : MonoBehaviour
     }
     public void M5s()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(false);
             Pistol.SetActive(false);
             M4.SetActive(false);
@@ -355,7 +355,7 @@ public class GunSeletion : MonoBehaviour
     }
     public void shootguns()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(false);
             Pistol.SetActive(false);
             M4.SetActive(false);
@@ -378,7 +378,7 @@ public class GunSeletion : MonoBehaviour
     }
     public void snipers()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(false);
             Pistol.SetActive(false);
             M4.SetActive(false);
@@ -401,7 +401,7 @@ public class GunSeletion : MonoBehaviour
     }
     public void Ak47s()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
             Katana.SetActive(false);
             Pistol.SetActive(false);
             M4.SetActive(false);
@@ -429,7 +429,7 @@ public class GunSeletion : MonoBehaviour
     /// </summary>
     public void Buyguns()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
 
       if (M4panel.activeInHierarchy == true && PlayerPrefs.GetInt("M4") != 1)
         {
@@ -527,7 +527,7 @@ public class GunSeletion : MonoBehaviour
     /// </summary>
     public void select()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         storeCheck = true;
         SceneManager.LoadScene("SceneSelection");
         isFromStore = true;
@@ -540,14 +540,14 @@ public class GunSeletion : MonoBehaviour
     /// </summary>
     public void buyCoin()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         BuyCoinPanel.SetActive(true);
         UnabletoBuyPanel.SetActive(false);
     }
 
     public void BackbuyCoin()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         BuyCoinPanel.SetActive(false);
     }
       
@@ -563,14 +563,14 @@ public class GunSeletion : MonoBehaviour
     }
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("MainMenu");
         isFromStore = true;
     }
 
     public void BackUnable()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         UnabletoBuyPanel.SetActive(false);
     }
 }

@@ -23,7 +23,7 @@ public class LevelSelectionDesert : MonoBehaviour
 	/// </summary>
 	GameObject l2, l3, l4, l5, l6, l7, l8, l9, l10;
     public AudioClip click;
-    private GameObject ausioSource;
+    private GameObject audioSource;
     public GameObject music;
     private static LevelSelectionDesert instance;
 	// Use this for initialization
@@ -35,7 +35,7 @@ public class LevelSelectionDesert : MonoBehaviour
         } else {
             music.SetActive (false);
         }
-        ausioSource = GameObject.Find ("Click");
+        audioSource = GameObject.Find ("Click");
         Time.timeScale = 1;
         loading.SetActive(false);
         levelNo = 0;
@@ -87,13 +87,13 @@ public class LevelSelectionDesert : MonoBehaviour
 	}
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("SceneSelection");
     }
 
     public void Level1()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // The coroutine's first step is a 1 s wait, so levelNo is set before the scene loads.
         // Renaming levelLoad breaks this string lookup without a compile error.
         StartCoroutine("levelLoad");
@@ -103,7 +103,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level2()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 2;
         adLoading.SetActive(true);
@@ -111,7 +111,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level3()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 3;
         adLoading.SetActive(true);
@@ -119,7 +119,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level4()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 4;
         adLoading.SetActive(true);
@@ -127,7 +127,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level5()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 5;
         adLoading.SetActive(true);
@@ -135,7 +135,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level6()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 6;
         adLoading.SetActive(true);
@@ -143,7 +143,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level7()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 7;
         adLoading.SetActive(true);
@@ -151,7 +151,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level8()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 8;
         adLoading.SetActive(true);
@@ -159,7 +159,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level9()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 9;
         adLoading.SetActive(true);
@@ -167,7 +167,7 @@ public class LevelSelectionDesert : MonoBehaviour
     }
     public void Level10()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 10;
         adLoading.SetActive(true);

@@ -23,7 +23,7 @@ public class LevelSelectionGreen : MonoBehaviour
     /// </summary>
     GameObject l2, l3, l4, l5, l6, l7, l8, l9, l10;
     public AudioClip click;
-    private GameObject ausioSource;
+    private GameObject audioSource;
     public GameObject music;
     private static LevelSelectionGreen instance;
     // Use this for initialization
@@ -36,7 +36,7 @@ public class LevelSelectionGreen : MonoBehaviour
         } else {
             music.SetActive(false);
         }
-        ausioSource = GameObject.Find ("Click");
+        audioSource = GameObject.Find ("Click");
         Time.timeScale = 1;
         loading.SetActive(false);
         levelNo = 0;
@@ -99,13 +99,13 @@ public class LevelSelectionGreen : MonoBehaviour
 
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("SceneSelection");
     }
 
     public void Level1()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // The first step of levelLoad is a 1 s wait, so setting levelNo after starting it still
         // precedes the scene load. The string name must match the method.
         StartCoroutine("levelLoad");
@@ -115,7 +115,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level2()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 2;
         adLoading.SetActive(true);
@@ -123,7 +123,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level3()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 3;
         adLoading.SetActive(true);
@@ -131,7 +131,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level4()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 4;
         adLoading.SetActive(true);
@@ -139,7 +139,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level5()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 5;
         adLoading.SetActive(true);
@@ -147,7 +147,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level6()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 6;
         adLoading.SetActive(true);
@@ -155,7 +155,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level7()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 7;
         adLoading.SetActive(true);
@@ -163,7 +163,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level8()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 8;
         adLoading.SetActive(true);
@@ -171,7 +171,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level9()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 9;
         adLoading.SetActive(true);
@@ -179,7 +179,7 @@ public class LevelSelectionGreen : MonoBehaviour
     }
     public void Level10()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 10;
         adLoading.SetActive(true);

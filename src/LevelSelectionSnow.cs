@@ -23,7 +23,7 @@ public class LevelSelectionSnow : MonoBehaviour
 	/// </summary>
 	GameObject l2, l3, l4, l5, l6, l7, l8, l9, l10;
     public AudioClip click;
-    private GameObject ausioSource;
+    private GameObject audioSource;
 	public GameObject music;
 	private static LevelSelectionSnow instance;
     // Use this for initialization
@@ -35,7 +35,7 @@ public class LevelSelectionSnow : MonoBehaviour
 		} else {
 			music.SetActive (false);
 		}
-        ausioSource = GameObject.Find ("Click");
+        audioSource = GameObject.Find ("Click");
         Time.timeScale = 1;
         loading.SetActive(false);
         levelNo = 0;
@@ -86,13 +86,13 @@ public class LevelSelectionSnow : MonoBehaviour
 	}
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("SceneSelection");
     }
 
     public void Level1()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // levelLoad first waits 1 s, so levelNo is set before the scene changes. The string must
         // match the method name.
         StartCoroutine("levelLoad");
@@ -102,7 +102,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level2()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 2;
         adLoading.SetActive(true);
@@ -110,7 +110,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level3()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 3;
         adLoading.SetActive(true);
@@ -118,7 +118,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level4()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 4;
         adLoading.SetActive(true);
@@ -126,7 +126,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level5()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 5;
         adLoading.SetActive(true);
@@ -134,7 +134,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level6()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 6;
         adLoading.SetActive(true);
@@ -142,7 +142,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level7()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 7;
         adLoading.SetActive(true);
@@ -150,7 +150,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level8()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 8;
         adLoading.SetActive(true);
@@ -158,7 +158,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level9()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 9;
         adLoading.SetActive(true);
@@ -166,7 +166,7 @@ public class LevelSelectionSnow : MonoBehaviour
     }
     public void Level10()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         StartCoroutine("levelLoad");
         levelNo = 10;
         adLoading.SetActive(true);

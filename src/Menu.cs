@@ -12,7 +12,7 @@ public class Menu : MonoBehaviour
     public GameObject mainPanel,exitPanel,settingsPanel,leftAd,rightAd;
     public static bool mainCheck;
     public GameObject MusicOnPic, MusicOffPic;
-    private GameObject ausioSource;
+    private GameObject audioSource;
     public AudioClip click;
     public static bool musicCheck;
     public GameObject music;
@@ -25,7 +25,7 @@ public class Menu : MonoBehaviour
         // Music is forced on at every main-menu entry. soundToggle also starts true, so the flag
         // and the toggle agree on entry.
         musicCheck = true;
-        ausioSource = GameObject.Find ("Click");
+        audioSource = GameObject.Find ("Click");
         Time.timeScale = 1;
         mainCheck = false;
         // On return from the store, the flag is consumed once and the top banner is restored.
@@ -54,35 +54,35 @@ public class Menu : MonoBehaviour
 
     public void Play()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         mainCheck = true;
         SceneManager.LoadScene ("SceneSelection");
     }
     public void Rate()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.critical.secret.commando.mission");
     }
     public void More()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
     }
     public void PrivacyPolicy()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("http://sample-studio.example/2018/09/privacy-policy-letter.html");
     }
     public void Store()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("Store");
     }
     public void Exit()
     {
 		// The side ad objects are hidden while the exit confirmation is shown, and No shows them
 		// again.
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
 		mainPanel.SetActive(false);
 		exitPanel.SetActive(true);
 		leftAd.SetActive (false);
@@ -91,12 +91,12 @@ public class Menu : MonoBehaviour
     }
     public void Yes()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
 		Application.Quit();
     }
     public void No()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         exitPanel.SetActive(false);
         mainPanel.SetActive(true);		
 		leftAd.SetActive (true);
@@ -104,7 +104,7 @@ public class Menu : MonoBehaviour
     }
 	public void Settings()
 	{
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         mainPanel.SetActive(false);
 		settingsPanel.SetActive(true);
 		leftAd.SetActive (false);
@@ -112,7 +112,7 @@ public class Menu : MonoBehaviour
 	}
 	public void Music()
 	{
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         // Flip first, then set musicCheck and swap the on/off icons so all three match.
         soundToggle = !soundToggle;
         if (soundToggle == true) {
@@ -127,7 +127,7 @@ public class Menu : MonoBehaviour
     }
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         settingsPanel.SetActive(false);
         mainPanel.SetActive(true);
         leftAd.SetActive (true);

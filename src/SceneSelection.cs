@@ -12,14 +12,14 @@ public class SceneSelection : MonoBehaviour
     public static bool snowCheck, desertCheck, greenCheck;
     public static SceneSelection Instance { get { return instance; } }
     public AudioClip click;
-    private GameObject ausioSource;
+    private GameObject audioSource;
     public GameObject Music;
     private static SceneSelection instance;
     // Use this for initialization
     void Start()
     {
         instance = this;
-        ausioSource = GameObject.Find ("Click");
+        audioSource = GameObject.Find ("Click");
         // All three flags are cleared on every entry, so at most the chosen environment's flag is
         // true afterwards.
         snowCheck = false;
@@ -42,25 +42,25 @@ public class SceneSelection : MonoBehaviour
 
     public void SnowMode()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         snowCheck = true;
         SceneManager.LoadScene("LevelSelectionSnow");
     }
     public void DesertMode()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         desertCheck = true;
         SceneManager.LoadScene("LevelSelectionDesert");
     }
     public void GreenMode()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         greenCheck = true;
         SceneManager.LoadScene("LevelSelectionGreen");
     }
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("MainMenu");
     }
 }
