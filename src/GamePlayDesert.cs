@@ -22,7 +22,7 @@ public class GamePlayDesert : MonoBehaviour
     public Text timer, LevelScore;
     bool clear,goldCheck;
     int totalenemy, TimeLeft;
-    bool TimeOver, mybool,adBool;
+    bool TimeOver, endScreenShown,adBool;
     public AudioClip click;
     GameObject audioSource;
     public static int dmd,cash,coin,SaveCoins,SaveCash,SaveDmd;
@@ -176,7 +176,7 @@ public class GamePlayDesert : MonoBehaviour
         // SaveCoins is static and outlives scene reloads, so it is read again from PlayerPrefs
         // each time the level starts.
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
-        mybool = false;
+        endScreenShown = false;
         lvlFailled = false;
         audioSource = GameObject.Find("Click");
         clear = false;
@@ -251,9 +251,9 @@ public class GamePlayDesert : MonoBehaviour
         {
             lvlFailled = true;
         }
-        // mybool makes sure only one end screen is shown, the first of fail or clear. Later frames
+        // endScreenShown lets only one end screen show, the first of fail or clear. Later frames
         // skip both blocks.
-        if (lvlFailled&&mybool==false)
+        if (lvlFailled&&endScreenShown==false)
         {
             failPanel.SetActive(true);
             completePanel.SetActive(false);
@@ -263,7 +263,7 @@ public class GamePlayDesert : MonoBehaviour
             ui.SetActive(false);
             health.SetActive(false);
             pauseBtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
             if (adBool)
             {
                 adBool = false;
@@ -272,7 +272,7 @@ public class GamePlayDesert : MonoBehaviour
         }
         // This block reads clear as set in an earlier frame, so the complete panel appears one
         // frame after the last enemy dies.
-        if (clear && mybool == false)
+        if (clear && endScreenShown == false)
         {
             LevelScore.text = coin.ToString();
             completePanel.SetActive(true);
@@ -283,7 +283,7 @@ public class GamePlayDesert : MonoBehaviour
             ui.SetActive(false);
             health.SetActive(false);
             pauseBtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
             if (adBool)
             {
                 adBool = false;

@@ -31,7 +31,7 @@ public class GamePlayGreen : MonoBehaviour
     GameObject audioSource;
     public static int dmd,cash,coin,SaveCoins,SaveCash,SaveDmd;
 
-    bool mybool,adBool;
+    bool endScreenShown,adBool;
 
     //====================GameObjects=============================
 
@@ -180,7 +180,7 @@ public class GamePlayGreen : MonoBehaviour
         // The static SaveCoins keeps its value across reloads, so it is read again here to match
         // the saved total.
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
-        mybool = false;
+        endScreenShown = false;
         lvlFailled = false;
         audioSource = GameObject.Find("Click");
         clear = false;
@@ -255,9 +255,9 @@ public class GamePlayGreen : MonoBehaviour
         {
             lvlFailled = true;
         }
-        // mybool makes sure only one end screen is shown, the first of fail or clear. LoadAd
+        // endScreenShown lets only one end screen show, the first of fail or clear. LoadAd
         // freezes the game after the ad.
-        if (lvlFailled&&mybool==false)
+        if (lvlFailled&&endScreenShown==false)
         {
             failPanel.SetActive(true);
             completePanel.SetActive(false);
@@ -267,7 +267,7 @@ public class GamePlayGreen : MonoBehaviour
             ui.SetActive(false);
             health.SetActive(false);
             pauseBtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
             if (adBool)
             {
                 adBool = false;
@@ -276,7 +276,7 @@ public class GamePlayGreen : MonoBehaviour
         }
         // clear was set in an earlier frame, so this panel appears one frame after the win is
         // detected.
-        if (clear&&mybool==false)
+        if (clear&&endScreenShown==false)
         {
             LevelScore.text = coin.ToString();
 
@@ -288,7 +288,7 @@ public class GamePlayGreen : MonoBehaviour
             ui.SetActive(false);
             health.SetActive(false);
             pauseBtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
             if (adBool)
             {
                 adBool = false;

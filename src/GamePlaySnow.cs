@@ -56,7 +56,7 @@ public class GamePlaySnow : MonoBehaviour
     /// Set once the failed or cleared screen has been shown, so that screen and its ad start only
     /// once per run.
     /// </summary>
-    bool mybool;
+    bool endScreenShown;
 
 
 
@@ -195,7 +195,7 @@ public class GamePlaySnow : MonoBehaviour
 
         goldCheck = false;
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
-        mybool = false;
+        endScreenShown = false;
         lvlfailled = false;
         audioSource = GameObject.Find("Click");
 
@@ -274,8 +274,8 @@ public class GamePlaySnow : MonoBehaviour
         // Running out of time turns into a failure the same frame, before the win check below.
         if (TimeOver)
             lvlfailled =true;
-        // mybool makes this block run once. Without it, LoadAd would be restarted every frame.
-        if (lvlfailled && !mybool)
+        // endScreenShown makes this run once. Without it, LoadAd would be restarted every frame.
+        if (lvlfailled && !endScreenShown)
         {
             failed.SetActive(true);
             cleared.SetActive(false);
@@ -285,7 +285,7 @@ public class GamePlaySnow : MonoBehaviour
             ui.SetActive(false); ;
             Heath.SetActive(false);
             Pusebtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
 
             // LoadAd freezes the game about a second later, after the ad call.
             StartCoroutine("LoadAd");
@@ -293,7 +293,7 @@ public class GamePlaySnow : MonoBehaviour
 
         // clear is set further down in Update, so the cleared screen appears one frame after the
         // last enemy goes.
-        if (clear && !mybool)
+        if (clear && !endScreenShown)
         {
             LevelScore.text = coin.ToString();
             cleared.SetActive(true);
@@ -304,7 +304,7 @@ public class GamePlaySnow : MonoBehaviour
             ui.SetActive(false);
             Heath.SetActive(false);
             Pusebtn.SetActive(false);
-            mybool = true;
+            endScreenShown = true;
 
             StartCoroutine("LoadAd");
         }
