@@ -26,7 +26,7 @@ public class GamePlayDesert : MonoBehaviour
     public AudioClip click;
     GameObject audioSource;
     public static int dmd,cash,coin,SaveCoins,SaveCash,SaveDmd;
-    public static bool lvlFailled;
+    public static bool lvlFailed;
 
     //====================GameObjects=============================
 
@@ -177,7 +177,7 @@ public class GamePlayDesert : MonoBehaviour
         // each time the level starts.
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         endScreenShown = false;
-        lvlFailled = false;
+        lvlFailed = false;
         audioSource = GameObject.Find("Click");
         clear = false;
         // A previous end screen or pause may have left timeScale at 0, and that would freeze the
@@ -249,11 +249,11 @@ public class GamePlayDesert : MonoBehaviour
         remainingEnemy.text = enemy.Length + "  / " + totalenemy.ToString();
         if (TimeOver)
         {
-            lvlFailled = true;
+            lvlFailed = true;
         }
         // endScreenShown lets only one end screen show, the first of fail or clear. Later frames
         // skip both blocks.
-        if (lvlFailled&&endScreenShown==false)
+        if (lvlFailed&&endScreenShown==false)
         {
             failPanel.SetActive(true);
             completePanel.SetActive(false);

@@ -18,7 +18,7 @@ public class GamePlayGreen : MonoBehaviour
 
     public GameObject completePanel, pausePanel, failPanel, Control, ui,adLoading;
     public static bool gamePlayCheck;
-    public static bool lvlFailled;
+    public static bool lvlFailed;
     public RadarSystem radarSyatem;
     GameObject[] enemy;
     public Text timer, LevelScore;
@@ -181,7 +181,7 @@ public class GamePlayGreen : MonoBehaviour
         // the saved total.
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         endScreenShown = false;
-        lvlFailled = false;
+        lvlFailed = false;
         audioSource = GameObject.Find("Click");
         clear = false;
         adBool = true;
@@ -253,11 +253,11 @@ public class GamePlayGreen : MonoBehaviour
 
         if (TimeOver)
         {
-            lvlFailled = true;
+            lvlFailed = true;
         }
         // endScreenShown lets only one end screen show, the first of fail or clear. LoadAd
         // freezes the game after the ad.
-        if (lvlFailled&&endScreenShown==false)
+        if (lvlFailed&&endScreenShown==false)
         {
             failPanel.SetActive(true);
             completePanel.SetActive(false);

@@ -28,7 +28,7 @@ public class GamePlaySnow : MonoBehaviour
     /// <summary>
     /// Static, so it outlives a scene load; Start resets it to false for each new run of a level.
     /// </summary>
-    public static bool lvlfailled;
+    public static bool lvlFailed;
     private bool clear;
     private bool TimeOver;
     private int totalenemy;
@@ -196,7 +196,7 @@ public class GamePlaySnow : MonoBehaviour
         goldCheck = false;
         SaveCoins = PlayerPrefs.GetInt("TotalCoin");
         endScreenShown = false;
-        lvlfailled = false;
+        lvlFailed = false;
         audioSource = GameObject.Find("Click");
 
         clear = false;
@@ -273,9 +273,9 @@ public class GamePlaySnow : MonoBehaviour
         remaining_enemy.text = enemies.Length + "  / " + totalenemy.ToString();
         // Running out of time turns into a failure the same frame, before the win check below.
         if (TimeOver)
-            lvlfailled =true;
+            lvlFailed =true;
         // endScreenShown makes this run once. Without it, LoadAd would be restarted every frame.
-        if (lvlfailled && !endScreenShown)
+        if (lvlFailed && !endScreenShown)
         {
             failed.SetActive(true);
             cleared.SetActive(false);
