@@ -81,7 +81,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    public void ShowUnityIntertital()
+    public void ShowUnityInterstitial()
     {
         if (Monetization.IsReady(videoPlacement))
         {
@@ -97,7 +97,7 @@ public class AdsManager : MonoBehaviour
     {
         if (Monetization.IsReady(videoPlacement))
         {
-            ShowUnityIntertital();
+            ShowUnityInterstitial();
         }
         else
         {

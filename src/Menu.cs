@@ -87,7 +87,7 @@ public class Menu : MonoBehaviour
 		exitPanel.SetActive(true);
 		leftAd.SetActive (false);
 		rightAd.SetActive (false);
-		AdsManager.Instance.ShowUnityIntertital ();  
+		AdsManager.Instance.ShowUnityInterstitial ();  
     }
     public void Yes()
     {
