@@ -59,7 +59,7 @@ public class GunSeletion : MonoBehaviour
     {
         // PlayerPrefs is read every frame, so changes made by Buyguns show up on the next frame.
         Totalcoins = PlayerPrefs.GetInt("TotalCoin");
-        Totalcointext.text = string.Empty + Totalcoins.ToString();
+        Totalcointext.text = Totalcoins.ToString();
 
         // Each gun checks its own PlayerPrefs key. These keys must match the ones GamePlaySnow
         // reads to grant weapons in play.
@@ -435,11 +435,11 @@ public class GunSeletion : MonoBehaviour
         {
             // Takes 1000 off the balance and sets the flag. For example, 1200 coins leave 200.
             // With fewer than 1000, only the "unable to buy" panel is shown.
-            int CoinsApins = PlayerPrefs.GetInt("TotalCoin");
+            int coins = PlayerPrefs.GetInt("TotalCoin");
             if (PlayerPrefs.GetInt("TotalCoin") >= 1000)
             {
-                CoinsApins -= 1000;
-                PlayerPrefs.SetInt("TotalCoin", CoinsApins);
+                coins -= 1000;
+                PlayerPrefs.SetInt("TotalCoin", coins);
                 PlayerPrefs.SetInt("M4", 1);
                 StartCoroutine("wait");
             }
@@ -450,11 +450,11 @@ public class GunSeletion : MonoBehaviour
         }
         else if (M5panel.activeInHierarchy == true && PlayerPrefs.GetInt("M5") != 1)
         {
-            int CoinsMin = PlayerPrefs.GetInt("TotalCoin");
+            int coins = PlayerPrefs.GetInt("TotalCoin");
             if (PlayerPrefs.GetInt("TotalCoin") >= 2500)
             {
-                CoinsMin -= 2500;
-                PlayerPrefs.SetInt("TotalCoin", CoinsMin);
+                coins -= 2500;
+                PlayerPrefs.SetInt("TotalCoin", coins);
                 PlayerPrefs.SetInt("M5", 1);
                 StartCoroutine("wait");
 
@@ -465,12 +465,12 @@ public class GunSeletion : MonoBehaviour
         }
         else if (Ak47panel.activeInHierarchy == true && PlayerPrefs.GetInt("Ak47") != 1)
         {
-            int CoinsChand = PlayerPrefs.GetInt("TotalCoin");
+            int coins = PlayerPrefs.GetInt("TotalCoin");
 
             if (PlayerPrefs.GetInt("TotalCoin") >= 3500)
             {
-                CoinsChand -= 3500;
-                PlayerPrefs.SetInt("TotalCoin", CoinsChand);
+                coins -= 3500;
+                PlayerPrefs.SetInt("TotalCoin", coins);
                 PlayerPrefs.SetInt("Ak47", 1);
                 StartCoroutine("wait");
             }
@@ -480,12 +480,12 @@ public class GunSeletion : MonoBehaviour
         }
         else if (Sniperpanel.activeInHierarchy == true && PlayerPrefs.GetInt("Sniper") != 1)
         {
-            int CoinsMont = PlayerPrefs.GetInt("TotalCoin");
+            int coins = PlayerPrefs.GetInt("TotalCoin");
 
             if (PlayerPrefs.GetInt("TotalCoin") >= 10000)
             {
-                CoinsMont -= 10000;
-                PlayerPrefs.SetInt("TotalCoin", CoinsMont);
+                coins -= 10000;
+                PlayerPrefs.SetInt("TotalCoin", coins);
                 PlayerPrefs.SetInt("Sniper", 1);
                 StartCoroutine("wait");
             }
@@ -495,12 +495,12 @@ public class GunSeletion : MonoBehaviour
         }
         else if (ShootGunpanel.activeInHierarchy == true && PlayerPrefs.GetInt("Sgun") != 1)
         {
-            int CoinsSol = PlayerPrefs.GetInt("TotalCoin");
+            int coins = PlayerPrefs.GetInt("TotalCoin");
 
             if (PlayerPrefs.GetInt("TotalCoin") >= 1500)
             {
-                CoinsSol -= 1500;
-                PlayerPrefs.SetInt("TotalCoin", CoinsSol);
+                coins -= 1500;
+                PlayerPrefs.SetInt("TotalCoin", coins);
                 PlayerPrefs.SetInt("Sgun", 1);
                 StartCoroutine("wait");
 
