@@ -282,7 +282,7 @@ public class GamePlaySnow : MonoBehaviour
             paused.SetActive(false);
             radarSyatem.enabled = false;
             Control.SetActive(false);
-            ui.SetActive(false); ;
+            ui.SetActive(false);
             Heath.SetActive(false);
             Pusebtn.SetActive(false);
             endScreenShown = true;
